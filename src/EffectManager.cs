@@ -23,8 +23,7 @@ public class EffectManager : MonoBehaviour
 		}
 
 		/// <summary>
-		/// name "null" spawns nothing. A positive timeout currently has no effect, so the spawned
-		/// object stays until something else destroys it.
+		/// name "null" spawns nothing. A positive timeout removes the spawned object after it.
 		/// </summary>
 		public void AddEffect (string name,Vector3 pos, float timeout = -1, bool is_local = true)
 		{
@@ -48,11 +47,12 @@ public class EffectManager : MonoBehaviour
 
 				if( timeout > 0)
 				{
+					StartCoroutine(autodelete(g, timeout));
 				}
 		}
 		
 		/// <summary>
-		/// Destroys g after timeout seconds; it has to be run with StartCoroutine.
+		/// Destroys g after timeout seconds; AddEffect starts it with StartCoroutine.
 		/// </summary>
 		IEnumerator autodelete(GameObject g,float timeout)
 		{

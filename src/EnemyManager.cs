@@ -24,9 +24,12 @@ public class EnemyManager : MonoBehaviour {
 	
 	}
 
+    /// <summary>
+    /// Adds one enemy as a wave adds each: a random id at the level's base scale.
+    /// </summary>
     public void AddMonster()
     {
-
+        StartCoroutine(AddMonsterF(Random.Range(0, 8), (float)GamePlay.GAMELEVEL / 60f));
     }
 
     IEnumerator auto_thresh()
