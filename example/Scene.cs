@@ -65,9 +65,9 @@ public static class Scene
         new GameObject("TW").AddComponent<TW>().BOARD = board;
 
         GameObject player = new GameObject("Player") { tag = "player" };
-        player.transform.position = new Vector3(-TO.WIDTH_HALF * 0.6f, -1.4f, 0);
+        player.transform.position = new Vector3(-TO.WIDTH_HALF * 0.6f, -1.7f, 0);
         player.AddComponent<Rigidbody2D>();
-        Box(player, 1, 2);
+        Box(player, 1, 1.5f);
         player.AddComponent<InputController>().PLAYEAR = player.AddComponent<Player>();
     }
 
