@@ -450,15 +450,15 @@ namespace UnityEngine
                 try { if (!r.Advance()) routines.Remove(r); }
                 catch (Exception e) { routines.Remove(r); Debug.LogError(e); }
             }
-            foreach (Rigidbody2D b in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody2D>().ToList())
+            foreach (Rigidbody2D b in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 b.velocity = new Vector2(b.velocity.x, b.velocity.y - 9.81f * b.gravityScale * STEP);
                 b.transform.position = b.transform.position + (Vector3)b.velocity * STEP;
             }
-            List<Collider2D> colliders = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider2D>().ToList();
+            Collider2D[] colliders = Object.FindObjectsOfType<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            for (int i = 0; i < colliders.Length; i++)
+                for (int j = i + 1; j < colliders.Length; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
                     if (a.gameObject == b.gameObject || (a.rigidbody2D == null && b.rigidbody2D == null) || !a.IsTouching(b)) continue;

@@ -10,8 +10,6 @@ using Xunit;
 /// </summary>
 public class PartsTests
 {
-    static int Count(string line) { return Engine.said.Count(s => s == line); }
-
     [Fact]
     public void EffectSpawnsNearerAndGoesAfterTimeout()
     {
@@ -39,12 +37,12 @@ public class PartsTests
     {
         Scene.Build();
         STSound.Instance.Play_jump();
-        Assert.Equal(1, Count("sound: jump"));
+        Assert.Equal(1, RoundTests.Count("sound: jump"));
         STSound.Instance.playMusic(STSound.Instance._a2);
-        Assert.Equal(1, Count("sound: a2 (loop)"));
+        Assert.Equal(1, RoundTests.Count("sound: a2 (loop)"));
         STSound.Instance.playLoopSingle(STSound.Instance._a11, 1);
         Engine.Run(2.1f);
-        Assert.Equal(3, Count("sound: a11"));
+        Assert.Equal(3, RoundTests.Count("sound: a11"));
     }
 
     [Fact]
@@ -55,11 +53,11 @@ public class PartsTests
         STSound.Instance.Play_ex(0.5f);
         STSound.Instance.Play_ex(0.5f);
         STSound.Instance.Play_hit0(0.5f);
-        Assert.Equal(1, Count("sound: ex"));
-        Assert.Equal(1, Count("sound: hit0"));
+        Assert.Equal(1, RoundTests.Count("sound: ex"));
+        Assert.Equal(1, RoundTests.Count("sound: hit0"));
         Engine.Run(0.6f);
         STSound.Instance.Play_ex(0.5f);
-        Assert.Equal(2, Count("sound: ex"));
+        Assert.Equal(2, RoundTests.Count("sound: ex"));
     }
 
     static GameSoundEffect SoundEffects()
@@ -89,18 +87,18 @@ public class PartsTests
         // The throttled form shares one last time across names.
         sounds.PlayEffect("boom", 0.5f);
         sounds.PlayEffect("bell", 0.5f);
-        Assert.Equal(0, Count("sound: bell"));
+        Assert.Equal(0, RoundTests.Count("sound: bell"));
         // Only within 2 of the camera on x/y.
         sounds.PlayEffect_Inside("bell", new Vector3(1.5f, 1.5f, 0));
         sounds.PlayEffect_Inside("bell", new Vector3(1, 1, 9));
-        Assert.Equal(1, Count("sound: bell"));
+        Assert.Equal(1, RoundTests.Count("sound: bell"));
         // Each clip is looked up once, a missing one too.
         Resources.Register("audioclip/boom", null);
         sounds.PlayEffect("boom");
         Assert.Null(sounds.get("gone"));
         Resources.Register("audioclip/gone", new AudioClip { name = "gone" });
         Assert.Null(sounds.get("gone"));
-        Assert.Equal(2, Count("sound: boom"));
+        Assert.Equal(2, RoundTests.Count("sound: boom"));
     }
 
     /// <summary>PlayerInfo as a new run of the game sees it: its assembly loaded afresh, the prefs read from the file.</summary>

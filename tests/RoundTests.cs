@@ -12,7 +12,7 @@ public class RoundTests
 {
     static bool Heard(string line) { return Engine.said.Contains(line); }
 
-    static int Count(string line) { return Engine.said.Count(s => s == line); }
+    internal static int Count(string line) { return Engine.said.Count(s => s == line); }
 
     static int Effects(string name) { return EffectManager.I.transform.children.Count(t => t.gameObject.name == name); }
 
