@@ -45,6 +45,11 @@ public class Enemy : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other)
     {
+        // A killed enemy stays until the end of the step; later hits in that step miss it.
+        if (HP < 0)
+        {
+            return;
+        }
         Skill skill = other.GetComponent<Skill>();
         if (skill != null)
         {

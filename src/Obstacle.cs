@@ -23,7 +23,8 @@ public class Obstacle : MonoBehaviour {
 	{
 		if(other.tag == "skill")
 		{
-			if(ST_OBSTACLE.hp > 0)
+			// Only a breakable obstacle that is still standing takes skill hits.
+			if(ST_OBSTACLE.hp > 0 && HP >= 0)
 			{
 				// Only obstacles left of TO.WIDTH_HALF take skill damage.
 				if(this.transform.position.x < TO.WIDTH_HALF )
