@@ -24,7 +24,6 @@ public class DropItemManager : MonoBehaviour {
         g.SetActive(true);
         g.transform.SetParent(transform);
         g.transform.position = pos;
-        DropItem item = g.GetComponent<DropItem>();
         // Force leans left (-200 to 50) and strongly upward (400 to 800), so items pop up and
         // mostly land left of the enemy.
         Vector2 random_force = new Vector2(Random.Range(-200f, 50f), Random.Range(400f, 800f));
@@ -40,7 +39,6 @@ public class DropItemManager : MonoBehaviour {
         g.SetActive(true);
         g.transform.SetParent(transform);
         g.transform.position = pos;
-        DropItem item = g.GetComponent<DropItem>();
         Vector2 random_force = new Vector2(Random.Range(-200f, 50f), Random.Range(400f, 800f));
         g.rigidbody2D.AddForce(random_force);
     }

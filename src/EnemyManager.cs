@@ -29,7 +29,7 @@ public class EnemyManager : MonoBehaviour {
     /// </summary>
     public void AddMonster()
     {
-        StartCoroutine(AddMonsterF(Random.Range(0, 8), (float)GamePlay.GAMELEVEL / 60f));
+        StartCoroutine(AddMonsterF(Random.Range(0, 8), GamePlay.GAMELEVEL / 60f));
     }
 
     IEnumerator auto_thresh()
@@ -43,7 +43,7 @@ public class EnemyManager : MonoBehaviour {
                 continue;
             }     
             // Base size grows with level: 20 gives 0.33, 60 gives 1.
-            float scale_base =  (float)GamePlay.GAMELEVEL / 60f;
+            float scale_base =  GamePlay.GAMELEVEL / 60f;
             // The cap is checked per wave, and loads finish later, so up to three more can arrive
             // past 10.
             if (ENEMIES.Count > 10)

@@ -8,8 +8,8 @@ public class GameSoundEffect : MonoBehaviour {
     void Awake()
     {
         // The last instance to wake becomes I.
-        GameSoundEffect.I = this;
-        this.audio = base.GetComponent<AudioSource>();
+        I = this;
+        audio = GetComponent<AudioSource>();
     }
 
     // Use this for initialization

@@ -22,7 +22,7 @@ public class InputController : MonoBehaviour {
 	
 	public void OnPushJump ()
 	{
-		is_try_jump = true;;
+		is_try_jump = true;
 	}
 	
 	public void OnUnPushJump ()
