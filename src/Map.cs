@@ -9,7 +9,7 @@ public class Map : MonoBehaviour
     /// <summary>
     /// Tiles sit 20.4 units apart; each new one goes that far right of the last.
     /// </summary>
-    static Vector3 vector_D = new Vector3(20.4f, 0, 0);
+    static Vector3 vector_D = new Vector3(TileInfo.WIDTH, 0, 0);
     public TileInfo start_tile, last_point;
     public static Map I;
     void Awake()

@@ -8,7 +8,7 @@ public class TileInfo : MonoBehaviour
     /// <summary>
     /// The width of a tile, the distance Map keeps between two tiles.
     /// </summary>
-    const float WIDTH = 20.4f;
+    public const float WIDTH = 20.4f;
 
     void Update()
     {
