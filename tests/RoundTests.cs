@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The round's jobs, through the scene that the start builds.
+/// What a round does, through the scene that the start builds.
 /// </summary>
 public class RoundTests
 {
